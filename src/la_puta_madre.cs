@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public partial class la_puta_madre : MonoBehaviour {
+
+    void Start()
+    {
+	
+	}
+
+    void Update()
+    {
+        // pos is multiplied by Time.time, so the offset grows faster over time. Resetting pos at 1
+        // makes the scroll jump back every 100 frames.
+        pos = pos + .01f;
+        GetComponent<Renderer>().material.mainTextureOffset = new Vector2(pos * Time.time, 0);
+        if (pos >= 1)
+        {
+            pos = 0;
+        }
+	}
+
+	
+}
