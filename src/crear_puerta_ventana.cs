@@ -5,6 +5,7 @@ public partial class crear_puerta_ventana : MonoBehaviour {
     public GameObject ventana, piso, puerta;
 
     public float respawn = 4f;
+    int aux_rnd;
     
     void Start()
     {

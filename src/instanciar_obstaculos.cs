@@ -5,9 +5,12 @@ public partial class instanciar_obstaculos : MonoBehaviour {
     public GameObject obstaculo_techo_1,obstaculo_techo_2,obstaculo_piso_1,obstaculo_piso_2,obstaculo_piso_3;
 
     public float respawn = 4;
+    public float respawn_minimo = .4f;
     public float respawn_doble;
     public float respawn_doble_max = 10;
     public bool habilitar_while = true;
+    int aux_random;
+    float aux_random_2;
     void Start()
     {
         Invoke("crear_obstaculo", respawn);

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class la_puta_madre : MonoBehaviour {
 
+    float pos;
+
     void Start()
     {
 	

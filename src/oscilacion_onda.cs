@@ -6,8 +6,11 @@ public partial class oscilacion_onda : MonoBehaviour
     public GameObject cube2;
 
     public float velocidad_y = 2;
+    public float velocidad_y_max_max = 5;
     float direccion = 1;
     float velocidad_nivel;
+    internal float centro;
+    const float top_max = 4;
     internal float top = top_max;
     bool onda_corta_habilitado = true;
     bool while_juego = true;
