@@ -25,14 +25,14 @@ public class cambiar_angulo : MonoBehaviour {
             aux_angulo = 0;
 
             // Descending halves add 180 degrees so the sprite points downward; in the halves where
-            // aux_1 is negated, the arcsine is mirrored.
+            // aux_1 is mirrored about centro, the arcsine is too.
             if (transform.position.y > centro && direccion == -1)
             {
                 aux_angulo = 180;
             }
             if (transform.position.y < centro && direccion == -1)
             {
-                aux_1 = -1 * aux_1;
+                aux_1 = 2 * centro - aux_1;
                 aux_angulo = 180;
             }
             if (transform.position.y < centro && direccion == 1)
@@ -41,7 +41,7 @@ public class cambiar_angulo : MonoBehaviour {
             }
             if (transform.position.y > centro && direccion == 1)
             {
-                aux_1 = -1 * aux_1;
+                aux_1 = 2 * centro - aux_1;
             }
 
 
