@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// Plays the Unity host's part: what the two scenes hold, the menu click, the buttons and the frames.
@@ -71,7 +72,7 @@ public static class programa
         Application.LoadLevel("inicio");
         Engine.Step(paso);
         Console.WriteLine("escena inicio");
-        UnityEngine.Object.FindObjectsOfType<boton_iniciar>()[0].SendMessageUpwards(args[0]);
+        Object.FindObjectsOfType<boton_iniciar>()[0].SendMessageUpwards(args[0]);
         if (Engine.quitCalled)
         {
             Console.WriteLine("Application.Quit");
@@ -103,11 +104,11 @@ public static class programa
                 return 0;
             }
             // The scene's animation keeps the sprites' oscillation on once their Start has turned it off.
-            foreach (cambiar_angulo c in UnityEngine.Object.FindObjectsOfType<cambiar_angulo>())
+            foreach (cambiar_angulo c in Object.FindObjectsOfType<cambiar_angulo>())
             {
                 c.habilitar_oscilacion = true;
             }
-            int suenan = UnityEngine.Object.FindObjectsOfType<AudioSource>().Count(a => a.isPlaying);
+            int suenan = Object.FindObjectsOfType<AudioSource>().Count(a => a.isPlaying);
             if (suenan > sonando)
             {
                 Console.WriteLine($"{t:0.00} choque: suena el obstaculo");
@@ -115,18 +116,11 @@ public static class programa
             sonando = suenan;
             if (cuadro % 25 == 0)
             {
-                string linea = $"{t:0.0}s";
-                foreach (oscilacion_onda o in UnityEngine.Object.FindObjectsOfType<oscilacion_onda>())
-                {
-                    linea += onda(o, o.velocidad_y);
-                }
-                foreach (oscilacion_onda2 o in UnityEngine.Object.FindObjectsOfType<oscilacion_onda2>())
-                {
-                    linea += onda(o, o.velocidad_y);
-                }
-                linea += $" obstaculos={UnityEngine.Object.FindObjectsOfType<mover_obstaculo>().Length}";
-                linea += $" ventanas_puertas={UnityEngine.Object.FindObjectsOfType<mover_fondo_ventana_puerta>().Length}";
-                linea += $" fondo={UnityEngine.Object.FindObjectsOfType<la_puta_madre>()[0].GetComponent<Renderer>().material.mainTextureOffset.x:0.00}";
+                string linea = $"{t:0.0}s" + string.Concat(Object.FindObjectsOfType<oscilacion_onda>().Select(o => onda(o, o.velocidad_y)))
+                    + string.Concat(Object.FindObjectsOfType<oscilacion_onda2>().Select(o => onda(o, o.velocidad_y)));
+                linea += $" obstaculos={Object.FindObjectsOfType<mover_obstaculo>().Length}";
+                linea += $" ventanas_puertas={Object.FindObjectsOfType<mover_fondo_ventana_puerta>().Length}";
+                linea += $" fondo={Object.FindObjectsOfType<la_puta_madre>()[0].GetComponent<Renderer>().material.mainTextureOffset.x:0.00}";
                 Console.WriteLine(linea);
             }
         }

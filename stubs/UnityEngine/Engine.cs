@@ -89,7 +89,7 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
-        /// <summary>OnTriggerEnter(other) goes to both objects on the frame that their boxes first overlap.</summary>
+        /// <summary>OnTriggerEnter(other) goes to both objects on the frame that their unit boxes first overlap.</summary>
         static void SendTriggers()
         {
             List<Collider> colliders = objects.SelectMany(o => o.components.OfType<Collider>()).ToList();
@@ -100,8 +100,7 @@ namespace UnityEngine
                 {
                     Collider a = colliders[i], b = colliders[j];
                     Vector3 pa = a.transform.position, pb = b.transform.position;
-                    if (Math.Abs(pa.x - pb.x) * 2 < a.size.x + b.size.x && Math.Abs(pa.y - pb.y) * 2 < a.size.y + b.size.y
-                        && overlapping.Add((a, b)) && !touching.Contains((a, b)))
+                    if (Math.Abs(pa.x - pb.x) < 1 && Math.Abs(pa.y - pb.y) < 1 && overlapping.Add((a, b)) && !touching.Contains((a, b)))
                     {
                         Send(a.gameObject, "OnTriggerEnter", b);
                         Send(b.gameObject, "OnTriggerEnter", a);
@@ -151,26 +150,14 @@ namespace UnityEngine
     {
         static readonly HashSet<string> down = new HashSet<string>(), up = new HashSet<string>();
 
-        public static bool GetButtonDown(string buttonName)
-        {
-            return down.Contains(buttonName);
-        }
+        public static bool GetButtonDown(string buttonName) => down.Contains(buttonName);
 
-        public static bool GetButtonUp(string buttonName)
-        {
-            return up.Contains(buttonName);
-        }
+        public static bool GetButtonUp(string buttonName) => up.Contains(buttonName);
 
         /// <summary>The host presses a button: it is down on the next frame.</summary>
-        public static void PressButton(string buttonName)
-        {
-            down.Add(buttonName);
-        }
+        public static void PressButton(string buttonName) => down.Add(buttonName);
 
-        public static void ReleaseButton(string buttonName)
-        {
-            up.Add(buttonName);
-        }
+        public static void ReleaseButton(string buttonName) => up.Add(buttonName);
 
         internal static void EndFrame()
         {
@@ -184,14 +171,8 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; }
 
         /// <summary>Takes effect at the end of the frame: the running scene goes, the named one is created.</summary>
-        public static void LoadLevel(string name)
-        {
-            Engine.levelToLoad = name;
-        }
+        public static void LoadLevel(string name) => Engine.levelToLoad = name;
 
-        public static void Quit()
-        {
-            Engine.quitCalled = true;
-        }
+        public static void Quit() => Engine.quitCalled = true;
     }
 }

@@ -7,10 +7,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public static GameObject Instantiate(GameObject original)
-        {
-            return Instantiate(original, original.transform.position, original.transform.rotation);
-        }
+        public static GameObject Instantiate(GameObject original) => Instantiate(original, original.transform.position, original.transform.rotation);
 
         /// <summary>
         /// The copy, with its children and components (their fields copied), joins the running scene
@@ -25,15 +22,9 @@ namespace UnityEngine
         }
 
         /// <summary>The object and its children leave the scene at the end of the frame.</summary>
-        public static void Destroy(GameObject obj)
-        {
-            Engine.destroyed.Add(obj);
-        }
+        public static void Destroy(GameObject obj) => Engine.destroyed.Add(obj);
 
-        public static T[] FindObjectsOfType<T>() where T : Component
-        {
-            return Engine.objects.SelectMany(o => o.components.OfType<T>()).ToArray();
-        }
+        public static T[] FindObjectsOfType<T>() where T : Component => Engine.objects.SelectMany(o => o.components.OfType<T>()).ToArray();
     }
 
     public class GameObject : Object
@@ -58,10 +49,7 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         internal GameObject Copy(Transform parentTransform)
         {
@@ -88,10 +76,7 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
 
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         /// <summary>The object itself first, then its children, depth first.</summary>
         public T GetComponentInChildren<T>()
@@ -132,7 +117,7 @@ namespace UnityEngine
 
         public Transform parent
         {
-            get { return parentTransform; }
+            get => parentTransform;
             set
             {
                 parentTransform?.children.Remove(this);
@@ -143,30 +128,21 @@ namespace UnityEngine
 
         public Vector3 position => parentTransform == null ? localPosition : parentTransform.position + localPosition;
 
-        public void Translate(float x, float y, float z)
-        {
-            localPosition = localPosition + new Vector3(x, y, z);
-        }
+        public void Translate(float x, float y, float z) => localPosition = localPosition + new Vector3(x, y, z);
     }
 
     public class MonoBehaviour : Component
     {
-        public void Invoke(string methodName, float time)
-        {
-            InvokeRepeating(methodName, time, 0);
-        }
+        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 
         /// <summary>A rate of 0 calls it once. What is pending dies with the object.</summary>
         public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, due = Engine.now + time, rate = repeatRate });
-        }
+            => Engine.invokes.Add(new Engine.Invocation { target = this, method = methodName, due = Engine.now + time, rate = repeatRate });
     }
 
-    /// <summary>A box of this size around the position; see Engine.Step for the trigger it sends.</summary>
+    /// <summary>A unit box around the position; Engine.Step sends the trigger when two overlap.</summary>
     public class Collider : Component
     {
-        public Vector3 size = new Vector3(1, 1, 1);
     }
 
     public class Renderer : Component
@@ -183,10 +159,7 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
 
-        public void Play()
-        {
-            isPlaying = true;
-        }
+        public void Play() => isPlaying = true;
     }
 
     public class Animator : Component

@@ -14,10 +14,7 @@ namespace UnityEngine
 
         public static Vector3 forward => new Vector3(0, 0, 1);
 
-        public static Vector3 operator +(Vector3 a, Vector3 b)
-        {
-            return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        }
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     }
 
     public struct Vector2
@@ -49,20 +46,11 @@ namespace UnityEngine
     {
         static System.Random generator = new System.Random();
 
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
+        public static void InitState(int seed) => generator = new System.Random(seed);
 
         /// <summary>The upper bound is excluded.</summary>
-        public static int Range(int min, int max)
-        {
-            return generator.Next(min, max);
-        }
+        public static int Range(int min, int max) => generator.Next(min, max);
 
-        public static float Range(float min, float max)
-        {
-            return min + (float)generator.NextDouble() * (max - min);
-        }
+        public static float Range(float min, float max) => min + (float)generator.NextDouble() * (max - min);
     }
 }
