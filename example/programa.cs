@@ -65,7 +65,7 @@ public static class programa
             return 2;
         }
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        var botones = args.Skip(1).Select(a => a.Split('@', '-')).ToList();
+        var botones = args.Skip(1).Select(a => a.Split('@', '-')).Select(p => (nombre: p[0], desde: float.Parse(p[1]), hasta: float.Parse(p[^1]))).ToList();
         bool[] abajo = new bool[botones.Count], arriba = new bool[botones.Count];
         cargar_escenas();
         UnityEngine.Random.InitState(1);
@@ -86,15 +86,15 @@ public static class programa
             float t = cuadro * paso;
             for (int i = 0; i < botones.Count; i++)
             {
-                if (!abajo[i] && t > float.Parse(botones[i][1]))
+                if (!abajo[i] && t > botones[i].desde)
                 {
                     abajo[i] = true;
-                    Input.PressButton(botones[i][0]);
+                    Input.PressButton(botones[i].nombre);
                 }
-                else if (abajo[i] && !arriba[i] && t > float.Parse(botones[i][^1]))
+                else if (abajo[i] && !arriba[i] && t > botones[i].hasta)
                 {
                     arriba[i] = true;
-                    Input.ReleaseButton(botones[i][0]);
+                    Input.ReleaseButton(botones[i].nombre);
                 }
             }
             Engine.Step(paso);
