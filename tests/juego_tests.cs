@@ -90,7 +90,7 @@ public class juego_tests
         juego(jugador_2: true);
         Component[] ondas = { en_escena<oscilacion_onda>(), en_escena<oscilacion_onda2>() };
         cambiar_angulo[] sprites = ondas.Select(o => o.GetComponentInChildren<cambiar_angulo>()).ToArray();
-        float[] y = { 0, 0 }, minimo = { 0, 0 }, maximo = { 0, 0 };
+        float[] y = ondas.Select(o => o.transform.position.y).ToArray(), minimo = { 0, 0 }, maximo = { 0, 0 };
         // 5 s, before the first obstacle comes.
         for (int i = 0; i < 250; i++)
         {
