@@ -50,14 +50,14 @@ public class cambiar_angulo : MonoBehaviour {
             // 120.
             angulo = System.Math.Asin((aux_1 - centro) / top) * 180 / 3.1415 + 90;
             angulo = aux_angulo + angulo;
-            transform.rotation = Quaternion.AngleAxis((float)angulo - transform.rotation.z, Vector3.forward);
+            transform.rotation = Quaternion.AngleAxis((float)angulo, Vector3.forward);
         }
         
         else {
             // While oscillation is off, the sprite stays fixed at 90 degrees.
             angulo = 90;
             
-            transform.rotation = Quaternion.AngleAxis((float)angulo - transform.rotation.z, Vector3.forward);
+            transform.rotation = Quaternion.AngleAxis((float)angulo, Vector3.forward);
         }
     }
 
