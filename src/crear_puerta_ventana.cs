@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class crear_puerta_ventana : MonoBehaviour {
+public class crear_puerta_ventana : MonoBehaviour {
 
     public GameObject ventana, piso, puerta;
 

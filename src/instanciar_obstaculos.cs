@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class instanciar_obstaculos : MonoBehaviour {
+public class instanciar_obstaculos : MonoBehaviour {
 
     public GameObject obstaculo_techo_1,obstaculo_techo_2,obstaculo_piso_1,obstaculo_piso_2,obstaculo_piso_3;
 

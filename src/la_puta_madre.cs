@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class la_puta_madre : MonoBehaviour {
+public class la_puta_madre : MonoBehaviour {
 
     float pos;
 

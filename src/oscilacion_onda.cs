@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class oscilacion_onda : MonoBehaviour
+public class oscilacion_onda : MonoBehaviour
 {
 
     public GameObject cube2;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class oscilacion_onda2 : MonoBehaviour
+public class oscilacion_onda2 : MonoBehaviour
 {
 
     public float velocidad_y = 2;
