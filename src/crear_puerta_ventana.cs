@@ -25,7 +25,7 @@ public class crear_puerta_ventana : MonoBehaviour {
 
         // The integer overload of Random.Range excludes 4, so this picks 0 to 3: a window three
         // times in four, a door once.
-        aux_rnd = (int)UnityEngine.Random.Range(0, 4);
+        aux_rnd = UnityEngine.Random.Range(0, 4);
         if (aux_rnd < 3)
         {
             

@@ -50,7 +50,7 @@ public class instanciar_obstaculos : MonoBehaviour {
             }
             else
             {
-                aux_random = (int)UnityEngine.Random.Range(-3, 3);
+                aux_random = UnityEngine.Random.Range(-3, 3);
                 // The float range is split into bands: 0 to 1.3 for the first ceiling obstacle
                 // (26%), 1.3 to 1.8 (10%), 1.8 to 3 (24%), 3 to 4 (20%), and 4 to 5 (20%).
                 aux_random_2 = UnityEngine.Random.Range(0f, 5f);
