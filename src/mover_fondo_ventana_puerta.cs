@@ -6,7 +6,7 @@ public class mover_fondo_ventana_puerta : MonoBehaviour {
     float direccion = -1;
     
     bool mover_obstaculo_while = true;
-    float velociadad_x = 3;
+    float velocidad_x = 3;
     void Start()
     {
     }
@@ -15,7 +15,7 @@ public class mover_fondo_ventana_puerta : MonoBehaviour {
     {
         if (mover_obstaculo_while)
         {
-            transform.Translate(direccion * (velociadad_x) * Time.deltaTime, 0f, 0f);
+            transform.Translate(direccion * (velocidad_x) * Time.deltaTime, 0f, 0f);
             // Anything that has scrolled past x = -15 is off screen, so it is destroyed to stop
             // instances piling up.
             if (transform.position.x <= -15)

@@ -5,7 +5,7 @@ public class mover_obstaculo : MonoBehaviour {
     float direccion = -1;
     float velocidad_nivel = 1;
     bool mover_obstaculo_while = true;
-     float velociadad_x = 3;
+     float velocidad_x = 3;
     void Start()
     {
         InvokeRepeating("incrementar_velocidad", 0f, .1f);
@@ -17,7 +17,7 @@ public class mover_obstaculo : MonoBehaviour {
         {
             // velocidad_nivel stays at 1 because incrementar_velocidad assigns it to itself, so
             // obstacles always move at 4 units per second.
-            transform.Translate(direccion * (velocidad_nivel + velociadad_x) * Time.deltaTime, 0f, 0f);
+            transform.Translate(direccion * (velocidad_nivel + velocidad_x) * Time.deltaTime, 0f, 0f);
             if (transform.position.x <= -15)
             {
                 Destroy(gameObject);
